@@ -1,0 +1,13 @@
+public enum AxisOptions
+{
+    Both,
+    Horizontal,
+    Vertical
+}
+
+public enum JoystickType
+{
+    Fixed,
+    Floating,
+    Dynamic
+}
