@@ -1,0 +1,26 @@
+// Stand-in for Unity's physics, plain: a rigidbody moves by its velocity each frame,
+// and colliders are spheres that send trigger messages where they overlap.
+namespace UnityEngine
+{
+    public enum ForceMode
+    {
+        Force,
+        Impulse
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public float mass = 1;
+
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            velocity = velocity + force * (mode == ForceMode.Impulse ? 1 / mass : Time.deltaTime / mass);
+        }
+    }
+
+    public class Collider : Component
+    {
+        public float radius = 0.5f;
+    }
+}
