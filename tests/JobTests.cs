@@ -99,16 +99,16 @@ public class JobTests
         Assert.Contains("meliante dibrado com sussesso", Chases.Run(play));
         output = play.Do("wait 6\npress Space\nwait 1\npress LeftArrow\nwait 1\npress Space\nwait 1");
         InOrder(output, "plays Cutscene02", "plays Escolhas1FumaDepoisOuAgoraPC", "plays FumarAgora", "SalaTriggers on", "plays PrimeiroComodoAudio");
-        // the diary (Quarto3) is left behind: the room's timer ends the search
-        output = play.Do(Search("Sala", 4) + "\nwait 2\npress Space\nwait 1\n" + Search("Varanda", 3) + "\nwait 2\npress Space\nwait 1\nenter Quarto1\nwait 3.5\nenter Quarto2\nwait 3.5\nenter Quarto4\nwait 175");
+        // the notebooks (Quarto2) are left behind: the room's timer ends the search
+        output = play.Do(Search("Sala", 4) + "\nwait 2\npress Space\nwait 1\n" + Search("Varanda", 3) + "\nwait 2\npress Space\nwait 1\nenter Quarto1\nwait 3.5\nenter Quarto3\nwait 3.5\nenter Quarto4\nwait 175");
         InOrder(output, "plays Sala4", "plays ViniciusVoltaSala", "plays Varanda3", "plays ViniciusVoltaVaranda", "plays Quarto4", "plays ViniciusVoltaQuarto");
         output = play.Do("press Space\nwait 1\npress Space\nwait 1\npress LeftArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
         InOrder(output, "plays Cutscene03", "plays Escolhas2FalarComAVelhaPC", "plays karmaUpFB", "plays OuvirAVelha", "plays Cutscene04", "scene Gameplay05Pc");
         Assert.Equal(1, play.Static("Persistent", "Karma"));
         string saved = File.ReadAllText(System.Environment.GetEnvironmentVariable("PLAYERPREFS"));
         Assert.Contains("AptoBiaEnvelopeValue=1", saved);
-        Assert.Contains("AptoBiaCadernosValue=1", saved);
-        Assert.Contains("AptoBiaDiarioValue=0", saved);
+        Assert.Contains("AptoBiaDiarioValue=1", saved);
+        Assert.Contains("AptoBiaCadernosValue=0", saved);
     }
 
     public static string Search(string room, int count)

@@ -74,11 +74,6 @@ namespace UnityEngine
             }
             return current + toTarget * (maxDistanceDelta / distance);
         }
-
-        public override string ToString()
-        {
-            return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
-        }
     }
 
     public struct Quaternion
@@ -108,11 +103,6 @@ namespace UnityEngine
             Quaternion qy = Axis(euler.y, 0, 1, 0);
             Quaternion qz = Axis(euler.z, 0, 0, 1);
             return qy * qx * qz;
-        }
-
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return Euler(new Vector3(x, y, z));
         }
 
         static Quaternion Axis(float degrees, float ax, float ay, float az)

@@ -4,18 +4,17 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force,
         Impulse
     }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public float mass = 1;
 
+        // An impulse on a body of mass 1.
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity = velocity + force * (mode == ForceMode.Impulse ? 1 / mass : Time.deltaTime / mass);
+            velocity = velocity + force;
         }
     }
 
