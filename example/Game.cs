@@ -84,11 +84,12 @@ public class Game
                     }
                     break;
                 case "enter":
+                    Vector3 place = Find(words[1]).transform.position;
                     foreach (GameObject o in Engine.Objects())
                     {
                         if (o.CompareTag("Player") && o.activeInHierarchy)
                         {
-                            o.transform.position = Find(words[1]).transform.position;
+                            o.transform.position = place;
                         }
                     }
                     break;

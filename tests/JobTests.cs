@@ -6,12 +6,12 @@ using Xunit;
 
 public class JobTests
 {
-    public static string Times(int n, string lines)
+    internal static string Times(int n, string lines)
     {
         return string.Concat(Enumerable.Repeat(lines + "\n", n)).TrimEnd('\n');
     }
 
-    public static void InOrder(string output, params string[] heard)
+    internal static void InOrder(string output, params string[] heard)
     {
         Assert.Matches("(?s)" + string.Join(".*", heard.Select(Regex.Escape)), output);
     }
@@ -111,7 +111,7 @@ public class JobTests
         Assert.Contains("AptoBiaCadernosValue=0", saved);
     }
 
-    public static string Search(string room, int count)
+    internal static string Search(string room, int count)
     {
         return string.Join("\n", Enumerable.Range(1, count).Select(i => "enter " + room + i + "\nwait 3.5"));
     }
