@@ -64,8 +64,8 @@ public class Game
                         {
                             if (b.GetType().Name == target[0])
                             {
-                                b.GetType().GetMethod(target[1]).Invoke(b, null);
                                 frames = 1;
+                                b.GetType().GetMethod(target[1]).Invoke(b, null);
                             }
                         }
                     }
