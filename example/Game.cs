@@ -71,6 +71,12 @@ public class Game
                     }
                     break;
                 case "pointer":
+                    // Unity sends no pointer events to hidden UI.
+                    if (!Find(words[2]).activeInHierarchy)
+                    {
+                        frames = 0;
+                        break;
+                    }
                     foreach (MonoBehaviour b in Find(words[2]).GetComponents<MonoBehaviour>())
                     {
                         if (words[1] == "down" && b is IPointerDownHandler down)

@@ -15,14 +15,17 @@ static class Scenes
         Add("LoadScreen", () => New<LoadScreen>("LoadScreen"));
         Add("TutorialBatalha", TutorialBatalha);
         Add("TutorialPerseg", () => Chase<MobilePersegChara>(null).AddComponent<PersegDeathDetect>());
-        Add("PersegScene07", () => Chase<PersegScene07>(null));
-        Add("LosePerseg", () => EndScreen("MainMenuPc", "TutorialPerseg"));
-        Add("ReguaMinisterio", () => EndScreen("MainMenuPc", "Gameplay01Pc"));
+        Add("LosePerseg", () => EndScreen("MainMenu" + Platform(), "TutorialPerseg"));
+        Add("ReguaMinisterio", () => EndScreen("MainMenu" + Platform(), "Gameplay01" + Platform()));
         Add("CreditosPc", () => EndScreen("MainMenuPc", "Gameplay07Pc"));
         Add("CreditosMob", () => EndScreen("MainMenuMob", "Gameplay07Mob"));
-        Add("MenuNavegationTeste", () => Menu<MenuNavegationTeste>());
         Add("StateControl", () => New<StateControl>("StateControl"));
-        Add("SceneControlBase", () => New<SceneControlBase>("SceneControlBase"));
+        foreach (string end in new string[] { "", "Mob" })
+        {
+            Add("PersegScene07" + end, () => Chase<PersegScene07>(null));
+            Add("MenuNavegationTeste" + end, () => Menu<MenuNavegationTeste>());
+            Add("SceneControlBase" + end, () => New<SceneControlBase>("SceneControlBase"));
+        }
         foreach (string end in new string[] { "Pc", "Mob" })
         {
             Add("MainMenu" + end, () => Menu<MenuNavegation>());
@@ -36,14 +39,23 @@ static class Scenes
         }
     }
 
+    // A scene whose name ends in neither Pc nor Mob is built for the platform of the scene that led to it.
     static void Add(string name, Action build)
     {
         Engine.scenes[name] = () =>
         {
-            mobile = name.EndsWith("Mob");
+            if (name.EndsWith("Mob") || name.EndsWith("Pc"))
+            {
+                mobile = name.EndsWith("Mob");
+            }
             build();
             Fill();
         };
+    }
+
+    static string Platform()
+    {
+        return mobile ? "Mob" : "Pc";
     }
 
     static void Gameplay01()
@@ -79,6 +91,7 @@ static class Scenes
         elevador.AddComponent<IndexChangeTrigger>().setIndexToGo = 6;
         elevador.AddComponent<ElevadorSoundTrigger>();
         Zone("Cenario2Trigger", 0, 20, control.cenario2).AddComponent<IndexChangeTrigger>().setIndexToGo = 8;
+        control.cenario2.SetActive(false);
         control.EMusicSound = Obj("EMusicSound", 0, 0, null);
         control.ElevadorMusica = Loop(control.EMusicSound, "ElevadorMusica");
         control.EMusicSound.SetActive(false);
@@ -89,7 +102,7 @@ static class Scenes
     {
         Scene03Control control = New<Scene03Control>("Scene03Control");
         control.player = Player(0, 0, 0);
-        control.PlayerAS = control.player.GetComponent<AudioSource>();
+        control.PlayerAS = Voice(control.player, "PlayerAS");
         control.ambienceSound = Obj("ambienceSound", 0, 0, null);
         Loop(control.ambienceSound, "ambienceSound");
         control.ambienceSound.SetActive(false);
@@ -105,7 +118,7 @@ static class Scenes
         Scene04Control control = New<Scene04Control>("Scene04Control");
         control.investigationMaxTime = 180;
         control.player = Player(0, 0, 0);
-        control.PlayerAS = control.player.GetComponent<AudioSource>();
+        control.PlayerAS = Voice(control.player, "PlayerAS");
         control.BatalhaSetUp = Obj("BatalhaSetUp", 0, 0, null);
         control.BatalhaScript = Fight<BattleScene04>(control.BatalhaSetUp);
         control.PersegSeuUp = Obj("PersegSeuUp", 0, 0, null);
@@ -168,6 +181,8 @@ static class Scenes
         fight.playerDamage1 = 1;
         fight.playerDamage2 = 1;
         fight.playerDamage3 = 1;
+        fight.AttackPanel = Obj("AttackPanel", 0, 0, null);
+        fight.AttackPanel.SetActive(false);
         return fight;
     }
 
@@ -175,7 +190,7 @@ static class Scenes
     static GameObject Chase<T>(GameObject setUp) where T : MonoBehaviour
     {
         GameObject runner = Obj("Corredor", 100, 0, setUp);
-        runner.AddComponent<Rigidbody>();
+        runner.AddComponent<Rigidbody>().drag = 1;
         runner.AddComponent<AudioSource>().playOnAwake = false;
         runner.AddComponent<ResonanceAudioSource>();
         runner.AddComponent<Collider>();
@@ -213,17 +228,16 @@ static class Scenes
         return room;
     }
 
-    // Tagged Player, with a rigidbody, a voice, a collider, DetectWall, DetectSound and the controls.
+    // Tagged Player, with a rigidbody, a source for the steps, a collider, DetectWall, DetectSound and the controls.
     static GameObject Player(float x, float z, float facing)
     {
         GameObject player = Obj("Player", x, z, null);
         player.tag = "Player";
         player.transform.eulerAngles = new Vector3(0, facing, 0);
-        player.AddComponent<Rigidbody>();
-        AudioSource voice = player.AddComponent<AudioSource>();
-        voice.playOnAwake = false;
+        player.AddComponent<Rigidbody>().drag = 5;
+        player.AddComponent<AudioSource>().playOnAwake = false;
         player.AddComponent<Collider>();
-        player.AddComponent<DetectWall>().playerAS = voice;
+        player.AddComponent<DetectWall>().playerAS = Voice(player, "playerAS");
         player.AddComponent<DetectSound>();
         if (mobile)
         {
@@ -247,6 +261,14 @@ static class Scenes
         GameObject zone = Obj(name, x, z, parent);
         zone.AddComponent<Collider>().radius = 1;
         return zone;
+    }
+
+    // A voice that the controls' stopping of the step source must not cut: its own source on a child of the player.
+    static AudioSource Voice(GameObject player, string name)
+    {
+        AudioSource voice = Obj(name, 0, 0, player).AddComponent<AudioSource>();
+        voice.playOnAwake = false;
+        return voice;
     }
 
     static AudioSource Loop(GameObject o, string clip)

@@ -83,7 +83,7 @@ public class JobTests
             "plays Escolha2DissimularEnfrentarPc", "plays CSDissimular", "plays Escolha3DisfarsarOuNaoPc", "plays CSNaoDisfarçar", "plays Cutscene04",
             "Player on", "plays GuiaFeddBackMarlene", "ambienceSound plays ambienceSound");
         Assert.Equal(0, play.Static("Persistent", "Suspeitas"));
-        output = play.Do("enter Documento\nwait 30\npress Space\nwait 1");
+        output = play.Do("enter Documento\nwait 37");
         InOrder(output, "plays CSRafaelPorta", "plays Cutscene05", "scene Gameplay04Pc");
         Assert.Equal(1, play.Static("Persistent", "Documentos"));
     }
@@ -102,7 +102,7 @@ public class JobTests
         // the notebooks (Quarto2) are left behind: the room's timer ends the search
         output = play.Do(Search("Sala", 4) + "\nwait 2\npress Space\nwait 1\n" + Search("Varanda", 3) + "\nwait 2\npress Space\nwait 1\nenter Quarto1\nwait 3.5\nenter Quarto3\nwait 3.5\nenter Quarto4\nwait 175");
         InOrder(output, "plays Sala4", "plays ViniciusVoltaSala", "plays Varanda3", "plays ViniciusVoltaVaranda", "plays Quarto4", "plays ViniciusVoltaQuarto");
-        output = play.Do("press Space\nwait 1\npress Space\nwait 1\npress LeftArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
+        output = play.Do("press Space\nwait 17\npress LeftArrow\nwait 1\npress Space\nwait 16");
         InOrder(output, "plays Cutscene03", "plays Escolhas2FalarComAVelhaPC", "plays karmaUpFB", "plays OuvirAVelha", "plays Cutscene04", "scene Gameplay05Pc");
         Assert.Equal(1, play.Static("Persistent", "Karma"));
         string saved = File.ReadAllText(System.Environment.GetEnvironmentVariable("PLAYERPREFS"));
@@ -145,6 +145,7 @@ public class JobTests
         Fights.Win(play, "BattleScene07", false);
         output = play.Until("plays CSMarleneVenceNaoMata", 5).Value + play.Do("press Space\nwait 1\npress Space\nwait 1\npress LeftArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
         InOrder(output, "plays CSMarleneVenceNaoMata", "plays GECarroApto", "plays EscolhasRecuarOuBeijarPc", "plays EscolhaRecuar", "plays EscolhaMelhorNao", "plays FimSemJannet", "scene CreditosPc");
+        Assert.DoesNotContain("Exception", play.Output);
     }
 
     [Fact]
@@ -163,7 +164,7 @@ public class JobTests
         Play play = new Play("Gameplay01Pc");
         play.Do("wait 40\naxis Horizontal 1\nwait 1\naxis Horizontal 0\nwait 1.5\naxis Vertical 1\nwait 2.5\naxis Vertical 0\nwait 1\npress Space\nwait 1");
         string output = play.Do("axis Horizontal -1\nwait 0.5\naxis Horizontal 0\nwait 1\nenter Wall\nwait 1\nenter Sound\nwait 1\nenter Guia\nwait 1");
-        InOrder(output, "Player plays turnStepsAudio", "Player stops", "Player plays WallHit", "Sound volume 1.2", "Sound volume 1.0");
+        InOrder(output, "Player plays turnStepsAudio", "Player stops", "playerAS plays WallHit", "Sound volume 1.2", "Sound volume 1.0");
 
         Play mobile = new Play("Gameplay01Mob");
         output = mobile.Do("wait 40\ntouch began 0 0\ntouch moved 100 0\nwait 1\ntouch ended 100 0\nwait 1.5\ntouch began 0 0\ntouch moved 0 100\nwait 2.5\ntouch ended 0 100\nwait 1");
@@ -221,7 +222,7 @@ public class JobTests
     [Fact]
     public void MyButtonIsPressedWhileThePointerIsDown()
     {
-        Play play = new Play("TutorialPerseg");
+        Play play = new Play("PersegScene07Mob");
         play.Do("wait 1\npointer down RButton");
         Assert.True((bool)play.Field("RButton", "MyButton", "buttonPressed"));
         play.Do("pointer up RButton");

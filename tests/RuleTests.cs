@@ -93,10 +93,18 @@ public class RuleTests
     }
 
     [Fact]
+    public void SkippedCutsceneLeavesTheNextToMoveOnByItself()
+    {
+        Play play = new Play("Gameplay05Pc");
+        Assert.Contains("plays CSDocumentosOficiais", play.Do("wait 2\npress Space\nwait 1"));
+        Assert.Contains("plays CSVisinhaMaeVera", play.Do("wait 86"));
+    }
+
+    [Fact]
     public void ChapterSixOtherChoicesEndInTheCredits()
     {
         Play play = new Play("Gameplay06Pc");
-        string output = play.Do("wait 1\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
+        string output = play.Do("wait 1\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 6\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
         JobTests.InOrder(output, "plays CSGalpaoPermitir", "plays TimePass", "ambienceAS plays AptoAmbience", "plays EAtenderNaoAtenderPc", "plays CSBENaoAtender", "plays CSBETV", "scene CreditosPc");
     }
 
@@ -127,6 +135,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void SharedScenesKeepTheMobilePlatformOfTheSceneBefore()
+    {
+        Play play = new Play("MenuNavegationTesteMob");
+        string output = play.Do("wait 19\ntouch began 0 0\ntouch moved 0 100\ntouch ended 0 100\nwait 1\ntouch began 0 0\ntouch ended 0 0\nwait 1\npress RightArrow\nwait 8\nclick\nwait 2");
+        JobTests.InOrder(output, "buttonText text \"Teste de Perseguiçao", "scene TutorialPerseg", "LoseText text \"Você Perdeu!\"", "scene LosePerseg", "scene MainMenuMob");
+        Assert.DoesNotMatch("RButton off|Footstep", output);
+    }
+
+    [Fact]
     public void SingleTapDoesNotSkipACutsceneButADoubleTapDoes()
     {
         Play play = new Play("Gameplay02Mob");
@@ -152,10 +169,10 @@ public class RuleTests
     }
 
     [Fact]
-    public void ChaseEnemyCatchesTheRunnerWhoStands()
+    public void ChaseEnemyCatchesTheRunnerWhoStops()
     {
         Play tutorial = new Play("TutorialPerseg");
-        JobTests.InOrder(tutorial.Do("wait 7"), "Corredor plays scareSound", "LoseText text \"Você Perdeu!\"", "scene LosePerseg");
+        JobTests.InOrder(tutorial.Do("wait 0.5\npress RightArrow\nwait 8"), "Corredor plays scareSound", "LoseText text \"Você Perdeu!\"", "scene LosePerseg");
 
         Play chapterSeven = new Play("PersegScene07");
         JobTests.InOrder(chapterSeven.Do("wait 3"), "Corredor gainDb 15", "Corredor plays scareSound", "LoseText text \"Você Perdeu!\"");

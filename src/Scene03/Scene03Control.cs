@@ -115,15 +115,15 @@ public class Scene03Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
             else if(!isMobile && Input.GetKeyDown(KeyCode.Space))
             {
                 cutSceneAS.Stop();
-                ChangeSceneIndex();
                 CancelInvoke("ChangeSceneIndex");
+                ChangeSceneIndex();
             }
         }
 

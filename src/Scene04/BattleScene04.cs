@@ -175,7 +175,7 @@ public class BattleScene04 : MonoBehaviour
 
         yield return new WaitForSeconds(1);
 
-        if(tempInt2 < 50 && blockRigth)
+        if(tempInt2 <= 50 && blockRigth)
         {
             leftAS.PlayOneShot(block);
             StartCoroutine("CanPunch");

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics, plain: a rigidbody moves by its velocity each frame,
+// Stand-in for Unity's physics, plain: a rigidbody moves by its velocity each frame and slows by its drag,
 // and colliders are spheres that send trigger messages where they overlap.
 namespace UnityEngine
 {
@@ -10,6 +10,7 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
+        public float drag;
 
         // An impulse on a body of mass 1.
         public void AddForce(Vector3 force, ForceMode mode)

@@ -158,7 +158,7 @@ public class BattleScene07 : MonoBehaviour
         }
         yield return new WaitForSeconds(1f);
         //PLayerResponse
-        if (Choice2 < 50 && blockRigth == true)
+        if (Choice2 <= 50 && blockRigth == true)
         {
 
             leftAS.PlayOneShot(block);

@@ -108,8 +108,8 @@ public class Scene07Control : MonoBehaviour
                 if(trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
             else
@@ -117,8 +117,8 @@ public class Scene07Control : MonoBehaviour
                 if(Input.GetKeyDown(KeyCode.Space))
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
         }

@@ -40,6 +40,7 @@ public class VeraMovment : MonoBehaviour
                 Debug.Log("Chegou");
                 SceneControl.indexToGo = 4;
                 SceneControl.ChangeSceneIndex();
+                return;
             }
         }
 

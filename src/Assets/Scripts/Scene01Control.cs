@@ -108,8 +108,8 @@ public class Scene01Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     MarleneAS.Stop();
-                    Trasition();
                     CancelInvoke("Trasition");
+                    Trasition();
                 }
             }
             else
@@ -117,8 +117,8 @@ public class Scene01Control : MonoBehaviour
                 if (Input.GetKeyDown(KeyCode.Space))
                 {
                     MarleneAS.Stop();
-                    Trasition();
                     CancelInvoke("Trasition");
+                    Trasition();
                 }
             }
         }

@@ -153,8 +153,8 @@ public class Scene02Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
             else
@@ -162,8 +162,8 @@ public class Scene02Control : MonoBehaviour
                 if (Input.GetKeyDown(KeyCode.Space))
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
         }

@@ -71,8 +71,8 @@ public class SceneControlBase : MonoBehaviour
 
                 if (trigerClick == 2)
                 {
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             
         }

@@ -135,15 +135,15 @@ public class Scene04Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                 }
             }
             else if (Input.GetKeyDown(KeyCode.Space))
             {
                 cutSceneAS.Stop();
-                ChangeSceneIndex();
                 CancelInvoke("ChangeSceneIndex");
+                ChangeSceneIndex();
             }
         }
 

@@ -86,16 +86,16 @@ public class Scene05Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                     return;
                 }
             }
             else if (Input.GetKeyDown(KeyCode.Space))
             {
                 cutSceneAS.Stop();
-                ChangeSceneIndex();
                 CancelInvoke("ChangeSceneIndex");
+                ChangeSceneIndex();
             }
 
 

@@ -90,16 +90,16 @@ public class Scene06Control : MonoBehaviour
                 if (trigerClick == 2)
                 {
                     cutSceneAS.Stop();
-                    ChangeSceneIndex();
                     CancelInvoke("ChangeSceneIndex");
+                    ChangeSceneIndex();
                     return;
                 }
             }
             else if (Input.GetKeyDown(KeyCode.Space))
             {
                 cutSceneAS.Stop();
-                ChangeSceneIndex();
                 CancelInvoke("ChangeSceneIndex");
+                ChangeSceneIndex();
             }
 
 
