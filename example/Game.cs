@@ -72,12 +72,13 @@ public class Game
                     break;
                 case "pointer":
                     // Unity sends no pointer events to hidden UI.
-                    if (!Find(words[2]).activeInHierarchy)
+                    GameObject pointed = Find(words[2]);
+                    if (!pointed.activeInHierarchy)
                     {
                         frames = 0;
                         break;
                     }
-                    foreach (MonoBehaviour b in Find(words[2]).GetComponents<MonoBehaviour>())
+                    foreach (MonoBehaviour b in pointed.GetComponents<MonoBehaviour>())
                     {
                         if (words[1] == "down" && b is IPointerDownHandler down)
                         {
