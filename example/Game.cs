@@ -62,7 +62,7 @@ public class Game
                     {
                         foreach (MonoBehaviour b in o.GetComponents<MonoBehaviour>())
                         {
-                            if (b.GetType().Name == target[0])
+                            if (b.GetType().Name == target[0] && o.activeInHierarchy)
                             {
                                 frames = 1;
                                 b.GetType().GetMethod(target[1]).Invoke(b, null);
@@ -112,7 +112,7 @@ public class Game
         {
             Engine.Print(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + line);
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException)
+        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is NullReferenceException || e is TargetParameterCountException || e is AmbiguousMatchException)
         {
             Engine.Print("cannot do: " + line);
             return true;

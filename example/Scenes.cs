@@ -78,7 +78,7 @@ static class Scenes
         Zone("Wall", 0, -160, null).tag = "Wall";
         GameObject sound = Zone("Sound", 30, -120, null);
         sound.tag = "Sound";
-        Loop(sound, "Sound");
+        Loop(sound, "Sound").volume = 0.9f;
     }
 
     static void Gameplay02()

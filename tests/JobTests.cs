@@ -66,7 +66,7 @@ public class JobTests
         Play play = new Play("Gameplay02Pc");
         string output = play.Do("wait 11\npress RightArrow\nwait 1\npress Space\nwait 1\nenter ElevadorTrigger\nwait 16\nenter Cenario2Trigger\nwait 1");
         InOrder(output, "plays Cutscene01Porteiro", "plays Escolhas01PorteiroPC", "plays karmaUpFB", "plays Escolha01Caso1",
-            "plays elevatorClose", "EMusicSound plays ElevadorMusica", "plays ElevatorSoundOpen", "EMusicSound off", "plays elevatorOpen", "plays Cutscene02Vinicius");
+            "plays elevatorClose", "EMusicSound plays ElevadorMusica", "plays ElevatorSoundOpen", "EMusicSound off", "plays elevatorOpen", "JoystickUi off", "plays Cutscene02Vinicius");
         output = play.Do("press Space\nwait 1\n" + Times(4, "press RightArrow\nwait 1\npress Space\nwait 1") + "\n" + Times(18, "press Space\nwait 1"));
         Assert.Equal(1, play.Static("Persistent", "Karma"));
         InOrder(output, "plays Escolha02Caso2", "plays Escolha03Caso2", "plays Escolha04Caso2", "plays Escolha05Caso2",
@@ -76,9 +76,10 @@ public class JobTests
     [Fact]
     public void ChapterThreeCallsDisguiseAndTheDocument()
     {
+        string toSearch = "press Space\nwait 1\npress LeftArrow\nwait 1\n" + Times(3, "press Space\nwait 1")
+            + "\npress LeftArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1";
         Play play = new Play("Gameplay03Pc");
-        string output = play.Do("press Space\nwait 1\npress LeftArrow\nwait 1\n" + Times(3, "press Space\nwait 1")
-            + "\npress LeftArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1\npress RightArrow\nwait 1\npress Space\nwait 1\npress Space\nwait 1");
+        string output = play.Do(toSearch);
         InOrder(output, "plays Escolha1QuemLigarPc", "plays CSLigaçaoMarcio", "plays CSLigaçaoRafael", "AmbienceAS plays AmbDelegacia",
             "plays Escolha2DissimularEnfrentarPc", "plays CSDissimular", "plays Escolha3DisfarsarOuNaoPc", "plays CSNaoDisfarçar", "plays Cutscene04",
             "Player on", "plays GuiaFeddBackMarlene", "ambienceSound plays ambienceSound");
@@ -86,6 +87,13 @@ public class JobTests
         output = play.Do("enter Documento\nwait 37");
         InOrder(output, "plays CSRafaelPorta", "plays Cutscene05", "scene Gameplay04Pc");
         Assert.Equal(1, play.Static("Persistent", "Documentos"));
+
+        // the third noise while Rafael is at the door calls the police, and the door's scene no longer moves on
+        Play noisy = new Play("Gameplay03Pc");
+        noisy.Do(toSearch + "\nenter Documento\nwait 20\nenter Barulho1\nenter Barulho2\nenter Barulho3");
+        output = noisy.Do("wait 15");
+        Assert.Contains("plays CSPolicial", output);
+        Assert.DoesNotContain("GameOver", output);
     }
 
     [Fact]
@@ -99,8 +107,9 @@ public class JobTests
         Assert.Contains("meliante dibrado com sussesso", Chases.Run(play));
         output = play.Do("wait 6\npress Space\nwait 1\npress LeftArrow\nwait 1\npress Space\nwait 1");
         InOrder(output, "plays Cutscene02", "plays Escolhas1FumaDepoisOuAgoraPC", "plays FumarAgora", "SalaTriggers on", "plays PrimeiroComodoAudio");
+        // the living room is searched late and its last cutscene heard to the end: the veranda still has its whole time;
         // the notebooks (Quarto2) are left behind: the room's timer ends the search
-        output = play.Do(Search("Sala", 4) + "\nwait 2\npress Space\nwait 1\n" + Search("Varanda", 3) + "\nwait 2\npress Space\nwait 1\nenter Quarto1\nwait 3.5\nenter Quarto3\nwait 3.5\nenter Quarto4\nwait 175");
+        output = play.Do("wait 125\n" + Search("Sala", 4) + "\nwait 47\n" + Search("Varanda", 3) + "\nwait 2\npress Space\nwait 1\nenter Quarto1\nwait 3.5\nenter Quarto3\nwait 3.5\nenter Quarto4\nwait 175");
         InOrder(output, "plays Sala4", "plays ViniciusVoltaSala", "plays Varanda3", "plays ViniciusVoltaVaranda", "plays Quarto4", "plays ViniciusVoltaQuarto");
         output = play.Do("press Space\nwait 17\npress LeftArrow\nwait 1\npress Space\nwait 16");
         InOrder(output, "plays Cutscene03", "plays Escolhas2FalarComAVelhaPC", "plays karmaUpFB", "plays OuvirAVelha", "plays Cutscene04", "scene Gameplay05Pc");
@@ -132,7 +141,7 @@ public class JobTests
     public void ChapterSixLeadsToChapterSeven()
     {
         Play play = new Play("Gameplay06Pc");
-        InOrder(play.Do("wait 1\npress Space\nwait 1\npress LeftArrow\nwait 1"), "plays CS01Galpao", "plays E01PermitirNaoPermitirPC", "scene Gameplay07Pc");
+        InOrder(play.Do("wait 1\npress Space\nwait 1\npress LeftArrow\nwait 1"), "plays CS01Galpao", "ambienceAS plays galpaoAmbience", "plays E01PermitirNaoPermitirPC", "scene Gameplay07Pc");
     }
 
     [Fact]
@@ -155,6 +164,7 @@ public class JobTests
         string output = play.Do("wait 2\nclick\nclick\nwait 1.5\ntap Scene02Control.RightChoices\nwait 1");
         InOrder(output, "plays Cutscene01Porteiro", "plays Escolhas01PorteiroMob", "plays karmaUpFB", "plays Escolha01Caso1");
         Assert.Equal(1, play.Static("Persistent", "Karma"));
+        Assert.Contains("cannot do: tap Scene02Control.StartCoroutine", play.Do("tap Scene02Control.StartCoroutine"));
         Assert.Contains("scene MainMenuPc", new Play("Gameplay03Pc").Do("wait 1\npress Escape\nwait 1"));
     }
 
@@ -164,7 +174,7 @@ public class JobTests
         Play play = new Play("Gameplay01Pc");
         play.Do("wait 40\naxis Horizontal 1\nwait 1\naxis Horizontal 0\nwait 1.5\naxis Vertical 1\nwait 2.5\naxis Vertical 0\nwait 1\npress Space\nwait 1");
         string output = play.Do("axis Horizontal -1\nwait 0.5\naxis Horizontal 0\nwait 1\nenter Wall\nwait 1\nenter Sound\nwait 1\nenter Guia\nwait 1");
-        InOrder(output, "Player plays turnStepsAudio", "Player stops", "playerAS plays WallHit", "Sound volume 1.2", "Sound volume 1.0");
+        InOrder(output, "Player plays turnStepsAudio", "Player stops", "playerAS plays WallHit", "Sound volume 1.0", "Sound volume 0.9");
 
         Play mobile = new Play("Gameplay01Mob");
         output = mobile.Do("wait 40\ntouch began 0 0\ntouch moved 100 0\nwait 1\ntouch ended 100 0\nwait 1.5\ntouch began 0 0\ntouch moved 0 100\nwait 2.5\ntouch ended 0 100\nwait 1");

@@ -190,6 +190,8 @@ public class RuleTests
         play.Do("wait 1.1");
         JobTests.InOrder(play.Output, "hpAs plays Hpfeedback1 (loop)", "hpAs plays Hpfeedback2 (loop)", "playerRessonanAS gainDb 15", "plays GameOver");
         Assert.DoesNotContain(" block", play.Output);
-        Assert.Contains("scene MainMenuPc", play.Do("wait 11"));
+        string afterLoss = play.Do("wait 11");
+        Assert.Contains("scene MainMenuPc", afterLoss);
+        Assert.DoesNotContain("plays punch", afterLoss);
     }
 }

@@ -16,6 +16,7 @@ public class NoiseTriggerScene03 : MonoBehaviour
             gameObject.SetActive(false);
             if (ControlScript.noiseCount ==3)
             {
+                ControlScript.CancelInvoke("ChangeSceneIndex");
                 ControlScript.indexToGo = 23;
                 Invoke("insideChangeSceneIndex", 3);
             }

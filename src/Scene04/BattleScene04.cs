@@ -199,6 +199,7 @@ public class BattleScene04 : MonoBehaviour
                 playerRessonanAS.gainDb = 15;
                 playerAS.PlayOneShot(GameOver);
                 Invoke("loadLose", 10);
+                yield break;
 
             }
             //audio do hpClose

@@ -242,6 +242,7 @@ public class PersegScene04 : MonoBehaviour
         mainAudioSource.PlayOneShot(scareSound);
         loseFeedBack.gameObject.SetActive(true);
         enemy.SetActive(false);
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.red;
         LoseText.text = "Você Perdeu!";
@@ -250,6 +251,7 @@ public class PersegScene04 : MonoBehaviour
 
     void WinCondition()
     {
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.yellow;
         LoseText.text = "meliante dibrado com sussesso";

@@ -27,6 +27,7 @@ namespace UnityEngine
             get { return volumeValue; }
             set
             {
+                value = Mathf.Clamp01(value);
                 if (value != volumeValue)
                 {
                     volumeValue = value;

@@ -171,6 +171,7 @@ public class PersegScene07 : MonoBehaviour
         mainRessonanceAudio.gainDb = 15f;
         mainAudioSource.PlayOneShot(scareSound);
         loseFeedBack.gameObject.SetActive(true);
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.red;
         LoseText.text = "Você Perdeu!";
@@ -179,6 +180,7 @@ public class PersegScene07 : MonoBehaviour
 
     void WinCondition()
     {
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.yellow;
         LoseText.text = "meliante dibrado com sussesso";

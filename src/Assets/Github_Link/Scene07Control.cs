@@ -293,6 +293,7 @@ public class Scene07Control : MonoBehaviour
     }
     void Escolhas(string escolhaE, string escolhaD)
     {
+        inCutScene = false;
         leftChoiceDebug.text = escolhaE;
         rigthChoiceDebug.text = escolhaD;
         titleDebug.text = "";
@@ -360,7 +361,11 @@ public class Scene07Control : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             clicked++;
-            if (clicked == 1) clicktime = Time.time;
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
+            {
+                clicked = 1;
+                clicktime = Time.time;
+            }
         }
 
         if (clicked > 1 && Time.time - clicktime < clickdelay)

@@ -11,7 +11,7 @@ public class IndexChangeTrigger : MonoBehaviour
         {
             ControlScript.indexToGo = setIndexToGo;
             ControlScript.ChangeSceneIndex();
-            other.transform.eulerAngles = new Vector3(other.transform.rotation.x, 90, transform.rotation.z);
+            other.transform.eulerAngles = new Vector3(other.transform.eulerAngles.x, 90, other.transform.eulerAngles.z);
         }
     }
 }

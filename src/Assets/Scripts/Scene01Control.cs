@@ -437,8 +437,9 @@ public class Scene01Control : MonoBehaviour
         {
 
             clicked++;
-            if (clicked == 1)
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
             {
+                clicked = 1;
                 clicktime = Time.time; // timer resets every single time a click is made.
             }
         }

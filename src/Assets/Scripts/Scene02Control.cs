@@ -287,6 +287,9 @@ public class Scene02Control : MonoBehaviour
                 elevador.SetActive(false);
                 cenario2.SetActive(false);
                 player.SetActive(false);
+                JoystickUi.SetActive(false);
+                OneJoyMobileControlChara.CanWalk = false;
+                PcControlChara.CanWalk = false;
                 audioCutScene.SetActive(true);
                 CutScene(9, 83, "", " ");
                 cutSceneAS.PlayOneShot(Cutscene02Vinicius);
@@ -675,8 +678,9 @@ public class Scene02Control : MonoBehaviour
         {
 
             clicked++;
-            if (clicked == 1)
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
             {
+                clicked = 1;
                 clicktime = Time.time; // timer resets every single time a click is made.
             }
         }

@@ -7,7 +7,7 @@ public static class SecureHelper
     {
         byte[] toHash = System.Text.Encoding.UTF8.GetBytes(data);
 
-        HashAlgorithm sha = new SHA256Managed();
+        using HashAlgorithm sha = new SHA256Managed();
 
         byte[] hash = sha.ComputeHash(toHash);
 

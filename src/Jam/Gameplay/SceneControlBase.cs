@@ -150,8 +150,9 @@ public class SceneControlBase : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             clicked++;
-            if (clicked == 1)
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
             {
+                clicked = 1;
                 clicktime = Time.time;
             }
         }

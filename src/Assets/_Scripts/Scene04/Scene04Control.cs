@@ -328,6 +328,7 @@ public class Scene04Control : MonoBehaviour
                 player.transform.eulerAngles = InicialPointVaranda.eulerAngles;
 
                 HeadsetPng.SetActive(false);
+                investigationTimer = investigationMaxTime;
                 startTimer = true;
                 break;
             case 12:
@@ -348,6 +349,7 @@ public class Scene04Control : MonoBehaviour
                 player.transform.position = InicialPointQuarto.position;
                 player.transform.eulerAngles = InicialPointQuarto.eulerAngles;
 
+                investigationTimer = investigationMaxTime;
                 startTimer = true;
 
                 HeadsetPng.SetActive(false);
@@ -504,8 +506,9 @@ public class Scene04Control : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             clicked++;
-            if (clicked == 1)
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
             {
+                clicked = 1;
                 clicktime = Time.time;
             }
 

@@ -52,13 +52,12 @@ public class Scene06Control : MonoBehaviour
         choicePanel.SetActive(false);
         player.SetActive(false);
         audioCutScene.SetActive(true);
+        ambienceAS.clip = galpaoAmbience;
         SceneIndex = 1;
         UpdateScene();
 
         Persistent.MasterSceneIndex = 6;
         Persistent.SaveGame();
-
-        ambienceAS.clip = galpaoAmbience;
 
     }
 
@@ -286,8 +285,9 @@ public class Scene06Control : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             clicked++;
-            if (clicked == 1)
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
             {
+                clicked = 1;
                 clicktime = Time.time;
             }
 

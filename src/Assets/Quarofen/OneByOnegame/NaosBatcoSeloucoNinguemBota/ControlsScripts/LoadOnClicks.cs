@@ -42,7 +42,11 @@ public class LoadOnClicks : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Space))
         {
             clicked++;
-            if (clicked == 1) clicktime = Time.time;
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
+            {
+                clicked = 1;
+                clicktime = Time.time;
+            }
         }
         if (clicked > 1 && Time.time - clicktime < clickdelay)
         {
@@ -63,7 +67,11 @@ public class LoadOnClicks : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             clicked++;
-            if (clicked == 1) clicktime = Time.time;
+            if (clicked == 1 || Time.time - clicktime >= clickdelay)
+            {
+                clicked = 1;
+                clicktime = Time.time;
+            }
         }
         if (clicked > 1 && Time.time - clicktime < clickdelay)
         {

@@ -168,6 +168,7 @@ public class MobilePersegChara : MonoBehaviour
 
         mainAudioSource.PlayOneShot(scareSound);
         loseFeedBack.gameObject.SetActive(true);
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.red;
         LoseText.text = "Você Perdeu!";
@@ -175,6 +176,7 @@ public class MobilePersegChara : MonoBehaviour
     }
     void WinCondition()
     {
+        maxSpeed = 0;
         speedClamp = 0;
         LoseText.color = Color.yellow;
         LoseText.text = "meliante dibrado com sussesso";
